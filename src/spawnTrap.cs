@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class spawnTrap : MonoBehaviour {
+	public GameObject[] tree;
+	public Transform myCamera;
+
+	// Use this for initialization
+	void Start () {
+		GameObject camera = GameObject.FindGameObjectWithTag ("MainCamera");
+		myCamera = camera.transform;
+		InvokeRepeating ("SpawnTree", Random.Range (2, 4), Random.Range (2, 4));
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// The integer Random.Range excludes the upper bound; an empty array throws.
+		int x = Random.Range (0, tree.Length);
+		// One trap is spawned every frame, 16 units ahead of the camera.
+		Instantiate (tree [x], new Vector2 (myCamera.position.x+16, transform.position.y), transform.rotation);
+
+	}
+}
