@@ -12,11 +12,11 @@ public class spawnTrap : MonoBehaviour {
 
 	}
 	
-	// Update is called once per frame
-	void Update () {
+	// Called by InvokeRepeating every 2 or 3 seconds
+	void SpawnTree () {
 		// The integer Random.Range excludes the upper bound; an empty array throws.
 		int x = Random.Range (0, tree.Length);
-		// One trap is spawned every frame, 16 units ahead of the camera.
+		// One trap is spawned each call, 16 units ahead of the camera.
 		Instantiate (tree [x], new Vector2 (myCamera.position.x+16, transform.position.y), transform.rotation);
 
 	}

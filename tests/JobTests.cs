@@ -54,6 +54,24 @@ public class JobTests {
 	}
 
 	[Fact]
+	public void SpawnerClonesOneTrapEvery2Or3SecondsAheadOfTheCamera () {
+		Obj ("camera", 10, 0, "MainCamera");
+		var trap = Obj ("trap");
+		Engine.Objects.Remove (trap);
+		Obj ("spawner", 0, -2).AddComponent<spawnTrap> ().tree = new [] { trap };
+		var spawns = new System.Collections.Generic.List<int> { 1 };
+		for (int frame = 1; frame <= 125; frame++) {
+			Frames (1, 0.1f);
+			if (Engine.Objects.Count - 2 == spawns.Count)
+				spawns.Add (frame);
+			Assert.Equal (spawns.Count + 1, Engine.Objects.Count);
+		}
+		Assert.InRange (spawns.Count - 1, 4, 6);
+		Assert.All (spawns.Zip (spawns.Skip (1), (a, b) => b - a), gap => Assert.InRange (gap, 19, 31));
+		Assert.All (Engine.Objects.Skip (2), c => Assert.Equal ((26, -2), (c.transform.position.x, c.transform.position.y)));
+	}
+
+	[Fact]
 	public void TrapScriptDestroysOnlyTrapsMoreThan16UnitsBehindTheCamera () {
 		Obj ("camera", 20, 0, "MainCamera");
 		var behind = Obj ("trap", 3);
