@@ -47,7 +47,6 @@ public class witchScript : MonoBehaviour {
 		}
 
 		if(right) {
-			click = false;
 			// Low gravity with zero speed makes the witch slide slowly down the wall.
 			rigid.gravityScale = 0.5f;
 			anim.SetBool ("run", false);
@@ -57,6 +56,7 @@ public class witchScript : MonoBehaviour {
 			speed = 0;
 			if (click)
 				BatTuong (8);
+			click = false;
 		}
 
 		// Leaving the wall restores normal gravity and the jump animation.

@@ -112,6 +112,17 @@ public class JobTests {
 	}
 
 	[Fact]
+	public void WitchWallJumpsWhenAJumpIsPendingAtTheWall () {
+		Ground (0.7f, 5, 0.4f, 20);
+		var witch = Witch (5);
+		Touch (witch.gameObject, "jumppoint");
+		Frames ();
+		Assert.Equal ((-1, 8), (witch.transform.localScale.x, witch.GetComponent<Rigidbody2D> ().velocity.y));
+		Frames ();
+		Assert.Equal (-3, witch.GetComponent<Rigidbody2D> ().velocity.x);
+	}
+
+	[Fact]
 	public void WitchLoadsTheMapWhenSheCatchesOrPassesThePlayer () {
 		var player = Obj ("player", 10, 1, "Player");
 		var witch = Witch (1, player);
