@@ -24,11 +24,8 @@ namespace UnityEngine {
 	public class Object {
 		public string name;
 
-		// Leaves the scene with its children: no more frames or messages.
 		public static void Destroy (GameObject obj) {
 			Engine.Objects.Remove (obj);
-			foreach (var child in Engine.Objects.Where (o => o.transform.parent == obj.transform).ToList ())
-				Destroy (child);
 		}
 
 		public static GameObject Instantiate (GameObject original, Vector3 position, Quaternion rotation) {
@@ -49,7 +46,7 @@ namespace UnityEngine {
 		public readonly Transform transform;
 		internal readonly List<Component> components = new ();
 
-		// Joins the scene; the host takes a prefab out with Engine.Objects.Remove.
+		// Joins the scene; a prefab is taken out with Engine.Objects.Remove.
 		public GameObject (string name = "GameObject") {
 			this.name = name;
 			transform = new Transform { gameObject = this };
@@ -111,7 +108,6 @@ namespace UnityEngine {
 		}
 	}
 
-	// Plain values: the host moves bodies, if it wants them to move.
 	public class Rigidbody2D : Component {
 		public Vector2 velocity;
 		public float gravityScale = 1;
@@ -123,7 +119,7 @@ namespace UnityEngine {
 		public void SetBool (string name, bool value) { bools [name] = value; }
 		public bool GetBool (string name) => bools.TryGetValue (name, out bool value) && value;
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo (int layerIndex) => new AnimatorStateInfo (state);
-		// Host side: the controller is an engine asset, so the host sets the current state.
+		// Host side: sets the state that a controller asset would.
 		public void Play (string stateName) { state = stateName; }
 	}
 
@@ -173,17 +169,15 @@ namespace UnityEngine {
 		}
 	}
 
-	// In memory; a missing key reads 0.
 	public static class PlayerPrefs {
-		static readonly Dictionary<string, object> prefs = new ();
-		public static int GetInt (string key) => prefs.TryGetValue (key, out object v) && v is int i ? i : 0;
-		public static float GetFloat (string key) => prefs.TryGetValue (key, out object v) && v is float f ? f : 0;
+		static readonly Dictionary<string, float> prefs = new ();
+		public static int GetInt (string key) => (int)GetFloat (key);
+		public static float GetFloat (string key) => prefs.GetValueOrDefault (key);
 		public static void SetInt (string key, int value) { prefs [key] = value; }
 		public static void SetFloat (string key, float value) { prefs [key] = value; }
 		public static void DeleteAll () { prefs.Clear (); }
 	}
 
-	// Scenes are not written: a load or a quit is only recorded for the host.
 	public static class Application {
 		public static string requestedLevel;
 		public static bool quitRequested;
@@ -211,7 +205,7 @@ namespace UnityEngine {
 
 	public class Sprite : Object { }
 
-	// The host's part: the one scene and the frame that the engine would run.
+	// The host's part: the scene and a frame.
 	public static class Engine {
 		public static readonly List<GameObject> Objects = new ();
 		internal const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// One class, so the tests run one at a time on the stand-in's static scene, reset before each.
+// One class: the tests run one at a time on the stand-in's static scene.
 public class JobTests {
 	public JobTests () {
 		Engine.Reset ();
@@ -28,21 +28,19 @@ public class JobTests {
 	}
 
 	// Started, with her probes as child objects, and the player ahead unless one is given.
-	static witchScript Witch (float y, GameObject player = null) {
+	static (witchScript, Rigidbody2D, Animator) Witch (float y, GameObject player = null) {
 		var g = Obj ("witch", 0, y);
-		g.AddComponent<Rigidbody2D> ();
-		g.AddComponent<Animator> ();
 		var witch = g.AddComponent<witchScript> ();
 		witch.player = player ?? Obj ("player", 50, y, "Player");
 		Transform Probe (float x, float py) {
-			var probe = new GameObject ("probe").transform;
+			var probe = Obj ("probe", x, py).transform;
 			probe.parent = g.transform;
-			probe.localPosition = new Vector3 (x, py);
 			return probe;
 		}
 		(witch.groundEnd, witch.groundRight1, witch.groundRight2, witch.groundRight3) = (Probe (0, -0.6f), Probe (0.6f, 0.3f), Probe (0.6f, 0), Probe (0.6f, -0.3f));
+		var parts = (witch, g.AddComponent<Rigidbody2D> (), g.AddComponent<Animator> ());
 		Frames ();
-		return witch;
+		return parts;
 	}
 
 	static void Touch (GameObject target, string tag) {
@@ -85,8 +83,7 @@ public class JobTests {
 
 	[Fact]
 	public void WitchRunsWhenGroundedAndJumpsAtAJumpPointOnlyOnceGrounded () {
-		var witch = Witch (5);
-		var body = witch.GetComponent<Rigidbody2D> ();
+		var (witch, body, anim) = Witch (5);
 		Touch (witch.gameObject, "jumppoint");
 		Frames ();
 		Assert.Equal ((3.2f, 0), (body.velocity.x, body.velocity.y));
@@ -94,17 +91,15 @@ public class JobTests {
 		witch.speed = 1;
 		Frames ();
 		Assert.Equal ((8, 2, 3.2f), (body.velocity.y, body.gravityScale, witch.speed));
-		Assert.True (witch.GetComponent<Animator> ().GetBool ("jump"));
+		Assert.True (anim.GetBool ("jump"));
 		Frames ();
-		Assert.True (witch.GetComponent<Animator> ().GetBool ("run"));
+		Assert.True (anim.GetBool ("run"));
 	}
 
 	[Fact]
 	public void WitchClingsToAWallAndLetsGoWhenItIsGone () {
 		var wall = Ground (0.7f, 5, 0.4f, 20);
-		var witch = Witch (5);
-		var body = witch.GetComponent<Rigidbody2D> ();
-		var anim = witch.GetComponent<Animator> ();
+		var (witch, body, anim) = Witch (5);
 		Assert.Equal ((true, 0.5f, 0), (anim.GetBool ("cling"), body.gravityScale, witch.speed));
 		wall.SetActive (false);
 		Frames ();
@@ -114,18 +109,18 @@ public class JobTests {
 	[Fact]
 	public void WitchWallJumpsWhenAJumpIsPendingAtTheWall () {
 		Ground (0.7f, 5, 0.4f, 20);
-		var witch = Witch (5);
+		var (witch, body, _) = Witch (5);
 		Touch (witch.gameObject, "jumppoint");
 		Frames ();
-		Assert.Equal ((-1, 8), (witch.transform.localScale.x, witch.GetComponent<Rigidbody2D> ().velocity.y));
+		Assert.Equal ((-1, 8), (witch.transform.localScale.x, body.velocity.y));
 		Frames ();
-		Assert.Equal (-3, witch.GetComponent<Rigidbody2D> ().velocity.x);
+		Assert.Equal (-3, body.velocity.x);
 	}
 
 	[Fact]
-	public void WitchLoadsTheMapWhenSheCatchesOrPassesThePlayer () {
+	public void WitchEndsTheRunOnPassingOrCatchingThePlayerAndDiesOnATrap () {
 		var player = Obj ("player", 10, 1, "Player");
-		var witch = Witch (1, player);
+		var (witch, _, anim) = Witch (1, player);
 		Assert.Null (Application.requestedLevel);
 		witch.transform.position = new Vector2 (10.5f, 1);
 		Frames ();
@@ -134,12 +129,6 @@ public class JobTests {
 		Hit (witch.gameObject, player);
 		Assert.DoesNotContain (player, Engine.Objects);
 		Assert.Equal ("map", Application.requestedLevel);
-	}
-
-	[Fact]
-	public void WitchDiesOnATrapAndIsDestroyedInTheEndState () {
-		var witch = Witch (1);
-		var anim = witch.GetComponent<Animator> ();
 		Touch (witch.gameObject, "trap");
 		Assert.True (anim.GetBool ("die"));
 		Assert.Contains (witch.gameObject, Engine.Objects);
@@ -263,15 +252,10 @@ public class JobTests {
 		var story = Obj ("story").AddComponent<storyScript> ();
 		var panels = new [] { story.story1 = Obj ("1"), story.story2 = Obj ("2"), story.story3 = Obj ("3") };
 		string Shown () => string.Concat (panels.Select (p => p.activeSelf ? "+" : "-"));
-		Frames (3, 0.25f);
-		Assert.Equal ("---", Shown ());
-		Frames (1, 0.25f);
-		Assert.Equal ("+--", Shown ());
-		Frames (12, 0.25f);
-		Assert.Equal ("++-", Shown ());
-		Frames (12, 0.25f);
-		Assert.Equal ("+++", Shown ());
-		Frames (11, 0.25f);
+		foreach (var (frames, shown) in new [] { (3, "---"), (1, "+--"), (12, "++-"), (12, "+++"), (11, "+++") }) {
+			Frames (frames, 0.25f);
+			Assert.Equal (shown, Shown ());
+		}
 		Assert.Null (Application.requestedLevel);
 		Frames (1, 0.25f);
 		Assert.Equal ("start", Application.requestedLevel);
