@@ -11,8 +11,9 @@ public class appearWitch : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// t is 0 until contact, so the 3-second countdown only starts after the trigger.
-		secondsLeft -= t;
+		// t is 0 until contact, so the 3-second countdown only starts after the trigger; it counts
+		// real time, as the game is frozen.
+		secondsLeft -= t * Time.unscaledDeltaTime;
 		if(secondsLeft <= 0) {
 			warning.gameObject.SetActive(false);
 			Time.timeScale = 1;
@@ -26,7 +27,7 @@ public class appearWitch : MonoBehaviour {
 		if (col.gameObject.tag == "Player") {
 			// Freezes the game while the warning shows.
 			Time.timeScale = 0;
-			t = Time.deltaTime;
+			t = 1;
 			warning.gameObject.SetActive(true);
 
 		}

@@ -186,7 +186,7 @@ namespace UnityEngine {
 	}
 
 	public static class Time {
-		public static float timeScale = 1, deltaTime, time;
+		public static float timeScale = 1, deltaTime, unscaledDeltaTime, time;
 	}
 
 	public enum KeyCode { Escape }
@@ -213,7 +213,7 @@ namespace UnityEngine {
 		static readonly HashSet<MonoBehaviour> started = new ();
 
 		public static void Frame (float frameTime) {
-			Time.deltaTime = frameTime * Time.timeScale;
+			Time.deltaTime = (Time.unscaledDeltaTime = frameTime) * Time.timeScale;
 			Time.time += Time.deltaTime;
 			foreach (var b in Behaviours ())
 				if (started.Add (b))

@@ -145,9 +145,9 @@ public class JobTests {
 		Touch (appear.gameObject, "Enemy");
 		Assert.Equal ((false, 1), (warning.activeSelf, Time.timeScale));
 		Touch (appear.gameObject, "Player");
-		Frames (140);
+		Frames (55, 0.05f);
 		Assert.Equal ((true, 0), (warning.activeSelf, Time.timeScale));
-		Frames (20);
+		Frames (6, 0.05f);
 		Assert.Equal ((false, 1), (warning.activeSelf, Time.timeScale));
 	}
 
