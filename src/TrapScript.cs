@@ -1,17 +1,16 @@
 using UnityEngine;
 
 public class TrapScript : MonoBehaviour {
-	private Transform cameraa;
+	private Transform mainCamera;
 	// Use this for initialization
 	void Start () {
-		GameObject camera = GameObject.FindGameObjectWithTag ("MainCamera");
-		cameraa = camera.transform;
+		mainCamera = GameObject.FindGameObjectWithTag ("MainCamera").transform;
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		// Removed 16 units behind the camera, matching the 16-unit spawn offset ahead.
-		if (transform.position.x + 16 < cameraa.position.x) {
+		if (transform.position.x + 16 < mainCamera.position.x) {
 			Destroy(gameObject);
 		}
 	}

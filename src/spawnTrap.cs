@@ -6,8 +6,7 @@ public class spawnTrap : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		GameObject camera = GameObject.FindGameObjectWithTag ("MainCamera");
-		myCamera = camera.transform;
+		myCamera = GameObject.FindGameObjectWithTag ("MainCamera").transform;
 		InvokeRepeating ("SpawnTree", Random.Range (2, 4), Random.Range (2, 4));
 
 	}
