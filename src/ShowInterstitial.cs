@@ -2,17 +2,17 @@ using UnityEngine;
 
 public class ShowInterstitial : MonoBehaviour {
 	public GameObject admob;
-	private Admob admobScrip;
+	private Admob admobScript;
 	// Use this for initialization
 	void Start () {
 		// Requests one ad at start; Admob must be on the given object.
-		admobScrip = (Admob)admob.GetComponent(typeof(Admob));
-		admobScrip.RequestInterstitial();
+		admobScript = (Admob)admob.GetComponent(typeof(Admob));
+		admobScript.RequestInterstitial();
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		// Show is called on every frame.
-		admobScrip.ShowInterstitial();
+		admobScript.ShowInterstitial();
 	}
 }
