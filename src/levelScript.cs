@@ -9,12 +9,12 @@ public class levelScript : MonoBehaviour {
 	void Start () {
 		GameObject obj = transform.parent.gameObject;
 		// Keys are built from the parent's name, so level objects need unique names.
-		float x = PlayerPrefs.GetFloat((obj).name + "score");
+		float x = PlayerPrefs.GetFloat(obj.name + "score");
 		// A level never finished, or a missing key, shows the empty star.
-		if(PlayerPrefs.GetInt((obj).name + "finish") == 0)
+		if(PlayerPrefs.GetInt(obj.name + "finish") == 0)
 			image.sprite = nullstar;
 		else {
-			print (x + " " + (obj).name);
+			print (x + " " + obj.name);
 			// Score 0 gives off, under 0.5 one star, under 0.8 two, otherwise three; negatives
 			// change nothing.
 			if(x == 0)

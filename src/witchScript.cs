@@ -115,7 +115,7 @@ public class witchScript : MonoBehaviour {
 		anim.SetBool ("jump", true);
 		Vector3 v3 = transform.position;
 		float x = transform.localScale.x;
-		v3.x = transform.position.x - 0.1f * ((-x));
+		v3.x = transform.position.x - 0.1f * (-x);
 		transform.position = v3;
 		speed = -3 * (-x);
 		rigid.velocity = new Vector2(3, khoangcach);
