@@ -62,7 +62,7 @@ public class witchScript : MonoBehaviour {
 		// Leaving the wall restores normal gravity and the jump animation.
 		if (!right && anim.GetBool ("cling")) {
 			click = false;
-			BamTuong ();
+			RoiTuong ();
 		}
 	}
 
@@ -121,7 +121,7 @@ public class witchScript : MonoBehaviour {
 		rigid.velocity = new Vector2(3, khoangcach);
 	}
 
-	void BamTuong() {
+	void RoiTuong() {
 		rigid.gravityScale = 2;
 		anim.SetBool ("cling", false);
 		anim.SetBool ("jump", true);
