@@ -9,21 +9,21 @@ public class levelScript : MonoBehaviour {
 	void Start () {
 		GameObject obj = transform.parent.gameObject;
 		// Keys are built from the parent's name, so level objects need unique names.
-		float x = PlayerPrefs.GetFloat(obj.name + "score");
+		float score = PlayerPrefs.GetFloat(obj.name + "score");
 		// A level never finished, or a missing key, shows the empty star.
 		if(PlayerPrefs.GetInt(obj.name + "finish") == 0)
 			image.sprite = nullstar;
 		else {
-			print (x + " " + obj.name);
+			print (score + " " + obj.name);
 			// Score 0 gives off, under 0.5 one star, under 0.8 two, otherwise three; negatives
 			// change nothing.
-			if(x == 0)
+			if(score == 0)
 				image.sprite = off;
-			if(x>0 && x<0.5f)
+			if(score>0 && score<0.5f)
 				image.sprite = on1;
-			if(x>=0.5f && x <0.8f)
+			if(score>=0.5f && score <0.8f)
 				image.sprite = on2;
-			if(x>=0.8f)
+			if(score>=0.8f)
 				image.sprite = on3;
 		}
 
